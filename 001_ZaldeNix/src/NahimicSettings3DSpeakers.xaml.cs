@@ -409,8 +409,8 @@ namespace ZaldeNix
 			Canvas.SetTop(speakerButton, p.Y - (speakerButton.ActualHeight / 2));
 			Canvas.SetRight(speakerButton, 0.0);
 			Canvas.SetBottom(speakerButton, 0.0);
-			// The label is the radian value cut to an int, e.g. 1.57 shows as 1.
-			speakerButton.Content = (int)speaker.NSAngle;
+			// The label shows whole degrees, the unit the setting is stored in.
+			speakerButton.Content = (int)Math.Round(speaker.NSAngle * 180.0 / Math.PI);
 		}
 		private void PlaySpeakerDemoSound(ENahimicSetting eAudioChannelSetting)
 		{
