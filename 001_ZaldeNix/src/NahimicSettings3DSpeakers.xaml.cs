@@ -160,8 +160,7 @@ namespace ZaldeNix
 				PART_NS3DCanvas.Width = (NSSpeakersRadius * 2) + 10.0;
 				canvasCenter = new Point(PART_NS3DCanvas.Width / 2.0, PART_NS3DCanvas.Height / 2.0);
 
-				// The handlers are attached on every Loaded, so a control that is unloaded and
-				// loaded again gets duplicate handlers.
+				// The handlers are attached on every Loaded and detached on Unloaded.
 				PART_NSSpeakerFL.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerFL.Click += new RoutedEventHandler(NSSpeaker_Click);
 				PART_NSSpeakerFL.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
@@ -278,6 +277,14 @@ namespace ZaldeNix
 		private void NahimicSettingsBaseControl_Unloaded(object sender, RoutedEventArgs e)
 		{
 			UnsubscribeFromNSetting();
+
+			foreach (NahimicSettingsSpeakerButton speakerButton in new NahimicSettingsSpeakerButton[] { PART_NSSpeakerFL, PART_NSSpeakerFR, PART_NSSpeakerFC, PART_NSSpeakerRL, PART_NSSpeakerRR, PART_NSSpeakerSL, PART_NSSpeakerSR })
+			{
+				speakerButton.PreviewMouseMove -= new MouseEventHandler(NSSpeaker_MouseMove);
+				speakerButton.Click -= new RoutedEventHandler(NSSpeaker_Click);
+				speakerButton.PreviewMouseDown -= new MouseButtonEventHandler(NSSPeaker_MouseDown);
+				speakerButton.PreviewMouseUp -= new MouseButtonEventHandler(NSSPeaker_MouseUp);
+			}
 		}
 
 		public override void Notify(ENahimicSetting eSetting)
@@ -316,11 +323,11 @@ namespace ZaldeNix
 				// A short wait on a worker thread tells a press apart from a drag. The drag starts
 				// only if IsDragging is still true after 120 ms, i.e. the mouse was not released
 				// in the meantime.
+				speakerButton.IsDragging = true;
 				Thread UpdateSettingThread = new Thread(delegate ()
 				{
 					if (this != null)
 					{
-						speakerButton.IsDragging = true;
 						Thread.Sleep(120);
 
 						// Cursor changes, audio and IsMovable run on the UI thread through the
