@@ -6,9 +6,6 @@ namespace ZaldeNix
 {
 	public class NSSpeakerList : List<NSSpeaker>
 	{
-		public NSSpeakerList()
-		{
-		}
 	}
 
 	public class NSSpeaker

@@ -50,8 +50,6 @@ namespace NahimicSettingsIPCLib
 		/// </summary>
 		public event Action<ENahimicSetting> SettingChanged;
 
-		public bool IsSerializeOnWrite { get; private set; } = true;
-
 		public void GetFloatSetting(ENahimicSetting eSetting, out float value)
 		{
 			_floatSettings.TryGetValue(eSetting, out value);
@@ -63,30 +61,25 @@ namespace NahimicSettingsIPCLib
 			SettingChanged?.Invoke(eSetting);
 		}
 
+		/// <summary>
+		/// The settings live in memory only, so there is nothing to serialize.
+		/// </summary>
 		public void SerializeOnWrite(bool serialize)
 		{
-			IsSerializeOnWrite = serialize;
 		}
 	}
 
 	/// <summary>
-	/// Stand-in for the device that plays a speaker's test sound; it only keeps what is looping.
+	/// Stand-in for the device that plays a speaker's test sound; it plays nothing.
 	/// </summary>
 	public class NahimicSpeakerTestSound
 	{
-		readonly HashSet<string> _looping = new HashSet<string>();
-
 		public void Play(string deviceId, EAudioMask channel, bool loop)
 		{
-			if (loop)
-			{
-				_looping.Add(deviceId + "/" + channel);
-			}
 		}
 
 		public void Stop(string deviceId, EAudioMask channel)
 		{
-			_looping.Remove(deviceId + "/" + channel);
 		}
 	}
 }
