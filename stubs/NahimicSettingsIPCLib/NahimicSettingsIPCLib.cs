@@ -1,5 +1,5 @@
 // Stand-in for the audio driver's settings service (NahimicSettingsIPCLib): it holds the settings
-// in memory and plays no sound. Only the members that 001_ZaldeNix calls are here.
+// in memory and plays no sound. Only the members that ZaldeNix calls are here.
 using System;
 using System.Collections.Generic;
 
