@@ -123,8 +123,8 @@ namespace ZaldeNix
 		{
 			get { return (string)GetValue(MMdeviceIDProperty); }
 			// Speakers copy the device id when it is set. The getter path that binding uses does
-			// not call UpdateSpeakersMMdevice.
-			set { SetValue(MMdeviceIDProperty, value); UpdateSpeakersMMdevice(); }
+			// not call UpdateSpeakersMMDevice.
+			set { SetValue(MMdeviceIDProperty, value); UpdateSpeakersMMDevice(); }
 		}
 
 		public NahimicSettings3DSpeakers()
@@ -163,38 +163,38 @@ namespace ZaldeNix
 				// The handlers are attached on every Loaded and detached on Unloaded.
 				PART_NSSpeakerFL.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerFL.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerFL.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerFL.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerFL.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerFL.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerFR.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerFR.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerFR.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerFR.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerFR.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerFR.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerFC.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerFC.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerFC.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerFC.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerFC.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerFC.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerRL.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerRL.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerRL.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerRL.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerRL.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerRL.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerRR.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerRR.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerRR.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerRR.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerRR.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerRR.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerSL.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerSL.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerSL.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerSL.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerSL.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerSL.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				PART_NSSpeakerSR.PreviewMouseMove += new MouseEventHandler(NSSpeaker_MouseMove);
 				PART_NSSpeakerSR.Click += new RoutedEventHandler(NSSpeaker_Click);
-				PART_NSSpeakerSR.PreviewMouseDown += new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				PART_NSSpeakerSR.PreviewMouseUp += new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				PART_NSSpeakerSR.PreviewMouseDown += new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				PART_NSSpeakerSR.PreviewMouseUp += new MouseButtonEventHandler(NSSpeaker_MouseUp);
 
 				// The seven default speakers are built only when no list was supplied. Any list
 				// must hold only channel settings that getButtonFromSpeaker maps, or the button
@@ -266,7 +266,7 @@ namespace ZaldeNix
 			IsBlind = false;
 		}
 
-		private void UpdateSpeakersMMdevice()
+		private void UpdateSpeakersMMDevice()
 		{
 			foreach (NSSpeaker speaker in NSSpeakers)
 			{
@@ -282,8 +282,8 @@ namespace ZaldeNix
 			{
 				speakerButton.PreviewMouseMove -= new MouseEventHandler(NSSpeaker_MouseMove);
 				speakerButton.Click -= new RoutedEventHandler(NSSpeaker_Click);
-				speakerButton.PreviewMouseDown -= new MouseButtonEventHandler(NSSPeaker_MouseDown);
-				speakerButton.PreviewMouseUp -= new MouseButtonEventHandler(NSSPeaker_MouseUp);
+				speakerButton.PreviewMouseDown -= new MouseButtonEventHandler(NSSpeaker_MouseDown);
+				speakerButton.PreviewMouseUp -= new MouseButtonEventHandler(NSSpeaker_MouseUp);
 			}
 		}
 
@@ -313,7 +313,7 @@ namespace ZaldeNix
 			IsBlind = false;
 		}
 
-		void NSSPeaker_MouseDown(object sender, MouseButtonEventArgs e)
+		void NSSpeaker_MouseDown(object sender, MouseButtonEventArgs e)
 		{
 			if (NSSpeakersDraggable)
 			{
@@ -324,7 +324,7 @@ namespace ZaldeNix
 				// only if IsDragging is still true after 120 ms, i.e. the mouse was not released
 				// in the meantime.
 				speakerButton.IsDragging = true;
-				Thread UpdateSettingThread = new Thread(delegate ()
+				Thread dragThread = new Thread(delegate ()
 				{
 					if (this != null)
 					{
@@ -343,14 +343,14 @@ namespace ZaldeNix
 						}));
 					}
 				});
-				UpdateSettingThread.Start();
+				dragThread.Start();
 			}
 			// The press time is recorded even when dragging is disabled, so that Click can measure
 			// how long the press lasted.
-			tickCount = Environment.TickCount;
+			s_TickCount = Environment.TickCount;
 		}
 
-		void NSSPeaker_MouseUp(object sender, MouseButtonEventArgs e)
+		void NSSpeaker_MouseUp(object sender, MouseButtonEventArgs e)
 		{
 			NahimicSettingsSpeakerButton speakerButton = (NahimicSettingsSpeakerButton)sender;
 			NSSpeaker speaker = getSpeakerFromButton(speakerButton);
@@ -364,7 +364,7 @@ namespace ZaldeNix
 		/// <summary>
 		/// This is static, so every instance shares the last press time.
 		/// </summary>
-		static int tickCount = 0;
+		static int s_TickCount = 0;
 
 		void NSSpeaker_Click(object sender, RoutedEventArgs e)
 		{
@@ -373,7 +373,7 @@ namespace ZaldeNix
 
 			// A press held longer than 400 ms counts as a drag and does not play the test sound.
 			// TickCount subtraction stays correct across wraparound.
-			if (currentTickCount - tickCount > 400)
+			if (currentTickCount - s_TickCount > 400)
 			{
 				// dont appear as a click, so not a speaker playback
 				return;
@@ -579,13 +579,13 @@ namespace ZaldeNix
 
 			// A template part replaces the field that InitializeComponent set only when it is
 			// found. A missing part keeps the XAML-named element.
-			Canvas pART_NS3DCanvas = this.GetTemplateChild("PART_NS3DCanvas") as Canvas;
-			if (pART_NS3DCanvas != null)
+			Canvas canvas = this.GetTemplateChild("PART_NS3DCanvas") as Canvas;
+			if (canvas != null)
 			{
-				PART_NS3DCanvas = pART_NS3DCanvas;
+				PART_NS3DCanvas = canvas;
 			}
 
-			pART_NS3DCanvas = null;
+			canvas = null;
 
 			NahimicSettingsSpeakerButton PART_NSSpeakerFLButton = this.GetTemplateChild("PART_NSSpeakerFL") as NahimicSettingsSpeakerButton;
 			if (PART_NSSpeakerFLButton != null)
