@@ -326,22 +326,19 @@ namespace ZaldeNix
 				speakerButton.IsDragging = true;
 				Thread dragThread = new Thread(delegate ()
 				{
-					if (this != null)
-					{
-						Thread.Sleep(120);
+					Thread.Sleep(120);
 
-						// Cursor changes, audio and IsMovable run on the UI thread through the
-						// dispatcher.
-						this.Dispatcher.Invoke(DispatcherPriority.DataBind, (Action)(() =>
+					// Cursor changes, audio and IsMovable run on the UI thread through the
+					// dispatcher.
+					this.Dispatcher.Invoke(DispatcherPriority.DataBind, (Action)(() =>
+					{
+						if (speakerButton.IsDragging)
 						{
-							if (speakerButton.IsDragging)
-							{
-								speakerButton.IsMovable = true;
-								Mouse.OverrideCursor = Cursors.None;
-								speaker.StartLoopAudio();
-							}
-						}));
-					}
+							speakerButton.IsMovable = true;
+							Mouse.OverrideCursor = Cursors.None;
+							speaker.StartLoopAudio();
+						}
+					}));
 				});
 				dragThread.Start();
 			}
@@ -391,11 +388,9 @@ namespace ZaldeNix
 
 		private void UpdateSpeakerAngle(NSSpeaker speaker)
 		{
-			double correctedAngle = speaker.NSAngle;
+			speaker.SetSpeakerAngleSetting(speaker.NSAngle);
 
-			speaker.SetSpeakerAngleSetting(correctedAngle);
-
-			double angle = correctedAngle;
+			double angle = speaker.NSAngle;
 			NahimicSettingsSpeakerButton speakerButton = speaker.NSSpeakerButton;
 
 			// The stored angle grows clockwise from the top. Negating it and subtracting pi/2
@@ -585,8 +580,6 @@ namespace ZaldeNix
 				PART_NS3DCanvas = canvas;
 			}
 
-			canvas = null;
-
 			NahimicSettingsSpeakerButton PART_NSSpeakerFLButton = this.GetTemplateChild("PART_NSSpeakerFL") as NahimicSettingsSpeakerButton;
 			if (PART_NSSpeakerFLButton != null)
 			{
@@ -627,7 +620,6 @@ namespace ZaldeNix
 			{
 				PART_NSSpeakerSR = PART_NSSpeakerSRButton;
 			}
-			PART_NSSpeakerSRButton = null;
 		}
 	}
 }
