@@ -3,8 +3,8 @@ using System.Windows.Controls;
 namespace ZaldeNix
 {
 	/// <summary>
-	/// A speaker on the circle. IsDragging is written from a worker thread, so these are plain
-	/// properties.
+	/// A speaker on the circle. IsDragging marks a press that may become a drag, IsMovable a drag
+	/// under way.
 	/// </summary>
 	public class NahimicSettingsSpeakerButton : Button
 	{
